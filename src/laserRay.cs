@@ -1,0 +1,47 @@
+using UnityEngine;
+
+public class laserRay : MonoBehaviour {
+
+	LineRenderer line;
+	Ray ray;
+	RaycastHit hit;
+	bool isOn;
+
+	// Use this for initialization
+	void Start () {
+		line = gameObject.GetComponent<LineRenderer>();
+		isOn = false;
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		if (isOn){
+			ray = new Ray(transform.position,transform.forward);
+			line.SetPosition(0,ray.origin);
+			// Range is 100 units. On a miss the endpoint keeps its last position.
+			if (Physics.Raycast(ray,out hit,100)){
+				line.SetPosition(1,hit.point);
+				
+				Debug.Log(hit.point);
+			}
+		}
+	
+	}
+	public void turnOn(){
+		line.enabled = true;
+		isOn = true;
+	}
+	/// <summary>
+	/// Only hides the line; isOn stays true, so raycasting continues.
+	/// </summary>
+	public void turnOff(){
+		line.enabled = false;
+	}
+
+	/// <summary>
+	/// hit holds the last successful raycast. Before any hit its collider is null.
+	/// </summary>
+	public GameObject GetEnemy(){
+		return hit.collider.gameObject; 
+	}
+}
