@@ -14,6 +14,15 @@ static class Scene
 		Host.Levels = new List<string> { "MainMenu", "Loading", "SelectMission", "Level01", "Level02", "Level03" };
 		if (!Host.Levels.Contains(level)) Host.Levels.Add(level);
 		Host.Reset(level);
+		GameOver.isOver = LevelComplete.isComplete = InExitGameGUI.isQuit = false;
+	}
+
+	/// <summary>The "Canvas" whose first child the end screens show.</summary>
+	public static GameObject Canvas()
+	{
+		GameObject canvas = new GameObject("Canvas");
+		Add<Transform>("Panel", canvas).gameObject.SetActive(false);
+		return canvas.transform.GetChild(0).gameObject;
 	}
 
 	public static T Add<T>(string name, GameObject parent = null) where T : Component

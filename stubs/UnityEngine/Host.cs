@@ -31,7 +31,7 @@ namespace UnityEngine
 
 		public static void Reset(string level)
 		{
-			foreach (GameObject o in objects) Kill(o);
+			foreach (GameObject o in objects.ToArray()) Kill(o);
 			objects.Clear();
 			behaviours.Clear();
 			coroutines.Clear();
