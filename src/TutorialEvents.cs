@@ -151,6 +151,7 @@ public class TutorialEvents : MonoBehaviour
                     messages[11].IsVisible = true;
                     count = 7;
                     timer = 3.0f;
+                    return;
                 }
 
                 if (count == 1)

@@ -28,6 +28,8 @@ public class nextSlider : MonoBehaviour
 		Play.play = false;
 		Time.timeScale = 1f;
 		count = 1;
+		two_Unlocked.IsVisible = PlayerPrefs.GetInt("Unlocked2") == 1;
+		three_Unlocked.IsVisible = PlayerPrefs.GetInt("Unlocked3") == 1;
 	}
 	public void OnClick(dfControl control, dfMouseEventArgs mouseEvent)
 	{
