@@ -199,7 +199,8 @@ public class TestAttack : MonoBehaviour {
 			ikPoint.GetComponent<VerticalLook>().enabled = false;
 			
 			gameObject.transform.FindChild("Entity").gameObject.SetActive(false);
-			enabled = false;	
+			// Update shows the death panel once panelTimer runs out; only then does this stop.
+			if(panelTimer < 0) enabled = false;
 		}
 		
 // -------------------------------------- Attack Button -------------------------- //

@@ -3,16 +3,9 @@ using Xunit;
 
 public class ControlTests
 {
-	static dfTextureSprite Sprite(string name, GameObject parent = null)
-	{
-		dfTextureSprite sprite = Scene.Add<dfTextureSprite>(name, parent);
-		sprite.gameObject.AddComponent<dfTweenFloat>();
-		return sprite;
-	}
-
 	static bool Playing(dfControl control, int tween = -1)
 	{
-		return tween < 0 ? control.GetComponent<dfTweenFloat>().IsPlaying : control.GetComponent<dfTweenGroup>().Tweens[tween].IsPlaying;
+		return tween < 0 ? Scene.Playing(control) : control.GetComponent<dfTweenGroup>().Tweens[tween].IsPlaying;
 	}
 
 	[Fact]
@@ -24,8 +17,8 @@ public class ControlTests
 			Play play = Scene.Add<Play>("Select");
 			play.buttons = new[] { Scene.Add<dfButton>("lvl1", play.gameObject), Scene.Add<dfButton>("lvl2", play.gameObject), Scene.Add<dfButton>("lvl3", play.gameObject) };
 			play.levels = new dfTextureSprite[5];
-			for (int j = 0; j < 5; j++) play.levels[j] = Sprite("level" + j);
-			play.loading = Sprite("loading");
+			for (int j = 0; j < 5; j++) play.levels[j] = Scene.Sprite("level" + j);
+			play.loading = Scene.Sprite("loading");
 			play.loading.IsVisible = false;
 			Host.Frame(0.1f);
 			play.buttons[i - 1].Click();
@@ -111,7 +104,7 @@ public class ControlTests
 		Scene.New("Level02");
 		PanelEvents panel = Scene.Add<PanelEvents>("Panel");
 		panel.pause = Scene.Add<dfButton>("pause", panel.gameObject);
-		panel.paused = Sprite("paused");
+		panel.paused = Scene.Sprite("paused");
 		panel.paused.IsVisible = false;
 		panel.CF = new GameObject("CF");
 		panel.camera = Scene.Add<AudioSource>("Camera").gameObject;
@@ -143,7 +136,7 @@ public class ControlTests
 		TutorialEvents tutorial = Scene.Add<TutorialEvents>("Tutorial");
 		dfButton button = Scene.Add<dfButton>("next", tutorial.gameObject);
 		tutorial.messages = new dfTextureSprite[12];
-		for (int i = 0; i < 12; i++) tutorial.messages[i] = Sprite("message" + i);
+		for (int i = 0; i < 12; i++) tutorial.messages[i] = Scene.Sprite("message" + i);
 		tutorial.Adam = Scene.Add<Animator>("Adam").gameObject;
 		MouseLook look = tutorial.Adam.AddComponent<MouseLook>();
 		tutorial.Box1 = new GameObject("Box1");
@@ -221,8 +214,8 @@ public class ControlTests
 	{
 		Scene.New(level);
 		ToggleNightVision vision = Scene.Add<GlowEffect>("Camera").gameObject.AddComponent<ToggleNightVision>();
-		vision.night = Sprite("night");
-		vision.weldone = Sprite("weldone");
+		vision.night = Scene.Sprite("night");
+		vision.weldone = Scene.Sprite("weldone");
 		vision.weldone.IsVisible = false;
 		vision.Adam = Scene.Add<MouseLook>("Adam").gameObject;
 		Host.Frame(0.1f);

@@ -29,7 +29,20 @@ static class Scene
 	{
 		GameObject go = new GameObject(name);
 		if (parent != null) go.transform.parent = parent.transform;
-		return go.AddComponent<T>();
+		return go.GetComponent<T>() ?? go.AddComponent<T>();
+	}
+
+	/// <summary>A Daikon Forge sprite with the tween the scripts play on it.</summary>
+	public static dfTextureSprite Sprite(string name)
+	{
+		dfTextureSprite sprite = Add<dfTextureSprite>(name);
+		sprite.gameObject.AddComponent<dfTweenFloat>();
+		return sprite;
+	}
+
+	public static bool Playing(dfControl control)
+	{
+		return control.GetComponent<dfTweenFloat>().IsPlaying;
 	}
 
 	/// <summary>Gives each public Rect of the script its own row on screen, as the inspector would.</summary>
