@@ -4,12 +4,6 @@ using UnityEngine;
 
 public class dfMouseEventArgs
 {
-	public readonly dfControl Source;
-
-	public dfMouseEventArgs(dfControl source)
-	{
-		Source = source;
-	}
 }
 
 public class dfControl : MonoBehaviour
@@ -35,7 +29,7 @@ public class dfControl : MonoBehaviour
 	private void Raise(string eventName)
 	{
 		if (!IsVisible) return;
-		dfMouseEventArgs args = new dfMouseEventArgs(this);
+		dfMouseEventArgs args = new dfMouseEventArgs();
 		for (Transform t = transform; t != null; t = t.parent)
 			foreach (MonoBehaviour b in t.gameObject.components.FindAll(c => c is MonoBehaviour))
 				Host.Call(b, eventName, this, args);

@@ -50,7 +50,7 @@ namespace UnityEngine
 		public static int height = 800;
 	}
 
-	public enum KeyCode { None, C, E, F, Escape }
+	public enum KeyCode { C, E, F, Escape }
 
 	public static class Input
 	{

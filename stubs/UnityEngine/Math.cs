@@ -37,11 +37,6 @@ namespace UnityEngine
 			get { return new Vector3(0f, 0f, 1f); }
 		}
 
-		public static Vector3 up
-		{
-			get { return new Vector3(0f, 1f, 0f); }
-		}
-
 		public float magnitude
 		{
 			get { return (float)Math.Sqrt(x * x + y * y + z * z); }
