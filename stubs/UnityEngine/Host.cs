@@ -32,8 +32,6 @@ namespace UnityEngine
 		public static void Reset(string level)
 		{
 			foreach (GameObject o in objects.ToArray()) Kill(o);
-			objects.Clear();
-			behaviours.Clear();
 			coroutines.Clear();
 			destroys.Clear();
 			PlayerPrefs.ints.Clear();
