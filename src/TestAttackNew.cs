@@ -269,14 +269,15 @@ public class TestAttackNew : MonoBehaviour
 		
 		if(anim.GetBool("Dead"))
 		{
-			// Setting enabled to false also stops this script's own Update and OnGUI.
+			// Setting enabled to false also stops this script's own Update and OnGUI, so it waits
+			// until Update has run panelTimer out and made CF inactive.
 			GetComponent<AimIK>().enabled = false;
 			GetComponent<BotControlScript>().enabled = false;
 			GetComponent<MouseLook>().enabled = false;
 			GetComponent<AnimTriggers>().enabled = false;
 			ikPoint.GetComponent<VerticalLook>().enabled = false;
 			gameObject.transform.FindChild("Entity").gameObject.SetActive(false);
-			enabled = false;
+			if(panelTimer < 0) enabled = false;
 		}
 		
 		// The attack and cover buttons share AttackR. The cover button is drawn only when

@@ -18,8 +18,10 @@ public class laserRay : MonoBehaviour {
 		if (isOn){
 			ray = new Ray(transform.position,transform.forward);
 			line.SetPosition(0,ray.origin);
-			// Range is 100 units. On a miss the endpoint keeps its last position.
-			if (Physics.Raycast(ray,out hit,100)){
+			// Range is 100 units. On a miss the endpoint and hit keep the last successful raycast.
+			RaycastHit rayHit;
+			if (Physics.Raycast(ray,out rayHit,100)){
+				hit = rayHit;
 				line.SetPosition(1,hit.point);
 				
 				Debug.Log(hit.point);
