@@ -52,6 +52,9 @@ public class ExitGameGUI : MonoBehaviour {
        {
        int levelLoad = PlayerPrefs.GetInt("loaded");
          Application.LoadLevel(levelLoad);
+         // OnGUI would freeze time again this frame, and the level keeps the time scale.
+         enabled = false;
+         Time.timeScale = 1f;
 
        }	
 	}
@@ -87,6 +90,7 @@ public class ExitGameGUI : MonoBehaviour {
 		
 		if(GUI.Button(noR,"Negative",no))
 		{
+			Time.timeScale = 1f;
 			Application.LoadLevel("Loading");
 		}
 		

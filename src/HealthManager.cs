@@ -121,7 +121,8 @@ public class HealthManager : MonoBehaviour {
         }
 
 
-        if (Input.GetKeyDown(KeyCode.Escape))
+        // Where the in-game exit GUI is in the scene, it toggles the flag itself.
+        if (Input.GetKeyDown(KeyCode.Escape) && FindObjectOfType(typeof(InExitGameGUI)) == null)
         {
             InExitGameGUI.isQuit = !InExitGameGUI.isQuit;
         }

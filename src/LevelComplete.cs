@@ -159,10 +159,10 @@ public class LevelComplete : MonoBehaviour {
 
 		if(isComplete){
 
-			if(load == 1){
+			if(once){
 				if(Advertisement.IsReady()){
 					Advertisement.Show();
-					load = 0;
+					once = false;
 				}
 			}
 
@@ -174,7 +174,7 @@ public class LevelComplete : MonoBehaviour {
 			GUI.Label(NameLabelR, Application.loadedLevelName + " Completed",NameLabel);
 
 			//MissionCamera
-			if(Application.loadedLevelName == "1"){
+			if(Application.loadedLevelName == "island rocky low 1"){
 				MissImage.normal.background = (Texture2D) Resources.Load("Mission02",typeof(Texture2D));
 				MissImage.active.background = (Texture2D) Resources.Load("Mission02",typeof(Texture2D));
 				GUI.Box(MissImageR,"Next Mission: 02",MissImage);
@@ -182,7 +182,7 @@ public class LevelComplete : MonoBehaviour {
 				GUI.Label(BriefLabelR,M2Brief,BriefLabel);
 			}
 
-			if(Application.loadedLevelName == "2"){
+			if(Application.loadedLevelName == "island rocky low 2"){
 				MissImage.normal.background = (Texture2D) Resources.Load("Mission03",typeof(Texture2D));
 				MissImage.active.background = (Texture2D) Resources.Load("Mission03",typeof(Texture2D));
 				GUI.Box(MissImageR,"Next Mission: 03",MissImage);
@@ -190,7 +190,7 @@ public class LevelComplete : MonoBehaviour {
 				GUI.Label(BriefLabelR,M3Brief,BriefLabel);
 			}
 
-			if(Application.loadedLevelName == "3"){
+			if(Application.loadedLevelName == "island rocky low 3"){
 				MissImage.normal.background = (Texture2D) Resources.Load("Mission04",typeof(Texture2D));
 				MissImage.active.background = (Texture2D) Resources.Load("Mission04",typeof(Texture2D));
 				GUI.Box(MissImageR,"Next Mission: 04",MissImage);
@@ -198,7 +198,7 @@ public class LevelComplete : MonoBehaviour {
 				GUI.Label(BriefLabelR,M4Brief,BriefLabel);
 			}
 
-			if(Application.loadedLevelName == "4"){
+			if(Application.loadedLevelName == "island rocky low 4"){
 				MissImage.normal.background = (Texture2D) Resources.Load("Mission05",typeof(Texture2D));
 				MissImage.active.background = (Texture2D) Resources.Load("Mission05",typeof(Texture2D));
 				GUI.Box(MissImageR,"Next Mission: 05",MissImage);

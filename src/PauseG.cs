@@ -98,7 +98,7 @@ public class PauseG : MonoBehaviour {
 					
 				}
 				
-				if(control.gameObject != null){
+				if(control != null){
 					control.gameObject.SetActive(false);
 				}
 				
@@ -107,7 +107,7 @@ public class PauseG : MonoBehaviour {
 				GUI.Box(guiBoxR,"Paused",guiBox);
 				if(GUI.Button(resumeR,"Resume Mission",resume))
 				{
-					if(!control.gameObject.activeInHierarchy){
+					if(control != null && !control.gameObject.activeInHierarchy){
 						control.SetActive(true);
 					}
 					isPaused = false;

@@ -251,7 +251,7 @@ public class TestAttack : MonoBehaviour {
 			if(panelTimer < 0){
 				pause.IsVisible = false;
 				panel[0].IsVisible = true;
-				if(toggle == 1){
+				if(toggle == 0){
 					panel[0].GetComponent< dfTweenFloat >().Play();
 					toggle++;
 				}
@@ -499,13 +499,13 @@ public class TestAttack : MonoBehaviour {
 	public void BackToIDLE( float f){
 		if(f ==1){
 			anim.SetFloat("Animation",-1);
+			Destroy(vincnt);
 			vincnt = null;
 			 attackPoint = null;
 			  rand = 0;
 			  count = 0;
 			  attToggle = false;
 			  coverToggle = false;
-			Destroy(vincnt);
 			
 			if(drawPistol){
 				anim.SetBool("Pistol",true);
@@ -557,6 +557,7 @@ public class TestAttack : MonoBehaviour {
 	public void Picked( float f){
 		if(f == 1){
 			anim.SetBool("Crouch",true);
+			crouch = true;
 			anim.SetBool("pickup",false);
 			doorPoint.SetActive(true);
 			doorPortal.SetActive(true);

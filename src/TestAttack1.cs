@@ -520,11 +520,11 @@ if (count==0)
 		{
 		anim.SetFloat("Animation",-1);	
 
+		Destroy(vincnt);
 		vincnt = null;attackPoint=null;rand=0;count =0;
 		
 		attToggle=false;
 		coverToggle=false;
-		Destroy(vincnt);
 		if(drawPistol)
 		{
 		anim.SetBool("Pistol",true);  
@@ -594,6 +594,7 @@ if (count==0)
 			anim.SetBool("pickup",false);
 	        Destroy (Pointer);
 	        anim.SetBool("Crouch",true);
+	        crouch = true;
 	        Destroy (objectToPick);
 
 		}	

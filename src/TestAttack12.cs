@@ -94,8 +94,8 @@ public class TestAttack12 : MonoBehaviour {
 			Application.LoadLevel (Application.loadedLevel);
 		}
 
-		// distance.z is only the world Z offset to the guard, not the full distance.
-		if (distance.z <3 && vincnt!= null && GUI.Button(AttackR, string.Empty,Attack)){
+		// distance is the offset to the guard; the button shows within 3 units of it.
+		if (distance.magnitude <3 && vincnt!= null && GUI.Button(AttackR, string.Empty,Attack)){
 			chec_attck = true;
 		}
 		GUI.Label (new Rect(500,10,100,100),(v/1.5f)+"");
@@ -129,7 +129,7 @@ public class TestAttack12 : MonoBehaviour {
 			distance = vincnt.transform.position - transform.position;
 			enmy = vincnt.GetComponent<Animator>();
 		}
-		 if(distance.z <=3 && vincnt!=null){			
+		 if(distance.magnitude <=3 && vincnt!=null){			
 			if(chec_attck){
 				// count makes the takedown get picked once per attack; BackToIDLE(1) sets it back
 				// to 0. The integer Range gives 1 to 5.

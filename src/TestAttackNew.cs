@@ -677,21 +677,21 @@ public class TestAttackNew : MonoBehaviour
 		}
 		
 		/// <summary>
-		/// f == 1 finishes a takedown: it counts the kill, clears the target and cover, and
-		/// restores the pistol if it was drawn. f == 2 clears crouch.
+		/// f == 1 finishes a takedown: it counts the kill, destroys and clears the target, clears cover,
+		/// and restores the pistol if it was drawn. f == 2 clears crouch.
 		/// </summary>
 		public void BackToIDLE(float f)
 		{
 			if(f == 1)
 			{
 				anim.SetFloat("Animation", -1f);
+				Destroy(vincnt);
 				vincnt = null;
 				attackPoint = null;
 				rand = 0;
 				count = 0;
 				attToggle = false;
 				coverToggle = false;
-				Destroy(vincnt);
 				countEnemy++;
 				if(drawPistol == true)
 				{
@@ -758,6 +758,7 @@ public class TestAttackNew : MonoBehaviour
 			if(f == 1)
 			{
 				anim.SetBool("Crouch", true);
+				crouch = true;
 				anim.SetBool("pickup", false);
 				
 				doorPoint.SetActive(true);

@@ -53,7 +53,7 @@ public class TutorialEvents : MonoBehaviour
             tz1.disableGui = false;
             messages[1].GetComponent<dfTweenFloat>().Play();
             Adam.transform.position = new Vector3(-118, 103, -22.68f);
-            Adam.transform.rotation = new Quaternion(0.0f, 262.6f, 0.0f,0.0f);
+            Adam.transform.rotation = Quaternion.Euler(new Vector3(0.0f, 262.6f, 0.0f));
             Box1.SetActive(true);
             Box2.SetActive(true);
         }
@@ -68,7 +68,7 @@ public class TutorialEvents : MonoBehaviour
             Box1.SetActive(false);
             Box2.SetActive(false);
             Adam.transform.position = new Vector3(-138, 100, 22.19f);
-            Adam.transform.rotation = new Quaternion(0.0f, 157.48f, 0.0f, 0.0f);
+            Adam.transform.rotation = Quaternion.Euler(new Vector3(0.0f, 157.48f, 0.0f));
         }
 
         if (count == 3)
@@ -110,7 +110,7 @@ public class TutorialEvents : MonoBehaviour
             Box3.SetActive(false);
             vinct.SetActive(true);
             Adam.transform.position = new Vector3(-138, 100, 22.19f);
-            Adam.transform.rotation = new Quaternion(0.0f, 157.48f, 0.0f, 0.0f);
+            Adam.transform.rotation = Quaternion.Euler(new Vector3(0.0f, 157.48f, 0.0f));
             // The cover animator flags are cleared so the player starts the cover step out of
             // cover after being teleported.
             anim.SetBool("TowardsCover", false);

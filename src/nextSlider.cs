@@ -77,7 +77,7 @@ public class nextSlider : MonoBehaviour
 			{
 				rcount--;
 			}
-			if (count == 3)
+			if (count == 3 && next.IsVisible)
 			{
 				next.IsVisible=false;
 				timerCheck = true;

@@ -163,6 +163,7 @@ public class ControlTests
 			Assert.True(Time.timeScale == 1f && look.enabled);
 			Assert.Equal(step == 1, tutorial.Box1.activeSelf && tutorial.Box2.activeSelf);
 			if (step == 1) Assert.Equal(new Vector3(-118, 103, -22.68f), tutorial.Adam.transform.position);
+			if (step <= 2) Assert.Equal(step == 1 ? 262.6f : 157.48f, tutorial.Adam.transform.rotation.eulerAngles.y, 2);
 		}
 		Assert.Equal(new Vector3(-138, 100, 22.19f), tutorial.Adam.transform.position);
 

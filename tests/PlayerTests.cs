@@ -273,7 +273,7 @@ public class PlayerTests
 		Assert.Equal(1, PlayerPrefs.GetInt("Unlocked2"));
 		Scene.Frames(31);
 		Assert.False(player.pause.IsVisible || player.CF.activeSelf);
-		Assert.True(player.panel[0].IsVisible);
+		Assert.True(player.panel[0].IsVisible && Scene.Playing(player.panel[0]));
 
 		player = Player<TestAttack>("Level02");
 		Host.Frame(0.1f);
@@ -391,6 +391,10 @@ public class PlayerTests
 		player.gameObject.SendMessage("OnTriggerEnter", guard.GetComponent<Collider>());
 		Assert.Equal(anchors, new[] { player.back_neckbreak, player.backgrab, player.backhold, player.backsneck, player.bacljaw }.Select(a => a.name));
 		Animator enemy = guard.GetComponent<Animator>();
+		guard.transform.position = new Vector3(20, 0, -20);
+		Host.Frame(0.1f);
+		Assert.DoesNotContain(Host.Drawn, d => d.Key.Equals(player.AttackR));
+		guard.transform.position = new Vector3(0, 0, 2);
 		Axis(0.6f);
 		player.gameObject.SendMessage("Detected");
 		Assert.False(enemy.GetBool("walk"));

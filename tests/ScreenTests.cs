@@ -41,11 +41,13 @@ public class ScreenTests
 		Assert.Equal("https://play.google.com/store/apps/details?id=com.example.game", Host.OpenedURL);
 		Scene.Click("Negative");
 		Assert.Equal("Loading", Application.loadedLevelName);
+		Assert.Equal(1f, Time.timeScale);
 		ExitDialog();
 		PlayerPrefs.SetInt("loaded", 3);
 		Host.Press(KeyCode.Escape);
 		Host.Frame(0.1f);
 		Assert.Equal("Level01", Application.loadedLevelName);
+		Assert.Equal(1f, Time.timeScale);
 	}
 
 	[Fact]
@@ -178,7 +180,7 @@ public class ScreenTests
 		Assert.True(Scene.Drew("Total Experience:  800"));
 		for (int i = 1; i <= 4; i++)
 		{
-			LevelComplete complete = Complete(i.ToString());
+			LevelComplete complete = Complete("island rocky low " + i);
 			Assert.Equal("Mission0" + (i + 1), complete.MissImage.normal.background.name);
 			Assert.True(Scene.Drew("Next Mission: 0" + (i + 1)));
 		}
@@ -221,6 +223,11 @@ public class ScreenTests
 		Hud("island rocky low 1");
 		Assert.True(Scene.Drew("300/300"));
 		Assert.True(Scene.Drew("Enemies: 0 / 16"));
+		Host.Press(KeyCode.Escape);
+		Host.Frame(0.1f);
+		Assert.True(InExitGameGUI.isQuit);
+		Scene.Add<InExitGameGUI>("Exit");
+		Host.Frame(0.1f);
 		Host.Press(KeyCode.Escape);
 		Host.Frame(0.1f);
 		Assert.True(InExitGameGUI.isQuit);

@@ -66,6 +66,12 @@ namespace UnityEngine
 			clone.transform.rotation = rotation;
 			return clone;
 		}
+
+		/// <summary>The first behaviour of the type on an active object.</summary>
+		public static Object FindObjectOfType(Type type)
+		{
+			return Host.behaviours.Find(b => !b.destroyed && type.IsInstanceOfType(b) && b.gameObject.activeInHierarchy);
+		}
 	}
 
 	public sealed class GameObject : Object
