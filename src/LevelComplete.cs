@@ -66,7 +66,6 @@ public class LevelComplete : MonoBehaviour {
 
 	private float native_width = 1280;
 	private float native_height = 800;
-	private int load;
 	private bool tog;
 	private bool once;
 
@@ -116,7 +115,6 @@ public class LevelComplete : MonoBehaviour {
 		tog = false;
 		totalExperience = PlayerPrefs.GetInt("TotalExperience");
 		isComplete = false;
-		load = 1;
 	}
 
 	void Update(){
