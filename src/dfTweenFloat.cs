@@ -13,6 +13,6 @@ public class dfTweenFloat : dfTweenComponent<float>
 
 	public override float evaluate(float startValue, float endValue, float time)
 	{
-		return dfTweenComponent<float>.Lerp(startValue, endValue, time);
+		return Lerp(startValue, endValue, time);
 	}
 }

@@ -15,12 +15,12 @@ public abstract class dfTweenPlayableBase : MonoBehaviour
 
 	public void Enable()
 	{
-		base.enabled = true;
+		enabled = true;
 	}
 
 	public void Disable()
 	{
-		base.enabled = false;
+		enabled = false;
 	}
 
 	public abstract void Play();
@@ -34,6 +34,6 @@ public abstract class dfTweenPlayableBase : MonoBehaviour
 	/// </summary>
 	public override string ToString()
 	{
-		return this.TweenName + " - " + base.ToString();
+		return TweenName + " - " + base.ToString();
 	}
 }

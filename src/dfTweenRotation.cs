@@ -14,14 +14,12 @@ public class dfTweenRotation : dfTweenComponent<Quaternion>
 	public override Quaternion evaluate(Quaternion startValue, Quaternion endValue, float time)
 	{
 		// Each Euler axis is interpolated on its own through LerpAngle.
-		Vector3 startValue2 = startValue.eulerAngles;
-		Vector3 endValue2 = endValue.eulerAngles;
-		return Quaternion.Euler(dfTweenRotation.LerpEuler(startValue2, endValue2, time));
+		return Quaternion.Euler(LerpEuler(startValue.eulerAngles, endValue.eulerAngles, time));
 	}
 
 	private static Vector3 LerpEuler(Vector3 startValue, Vector3 endValue, float time)
 	{
-		return new Vector3(dfTweenRotation.LerpAngle(startValue.x, endValue.x, time), dfTweenRotation.LerpAngle(startValue.y, endValue.y, time), dfTweenRotation.LerpAngle(startValue.z, endValue.z, time));
+		return new Vector3(LerpAngle(startValue.x, endValue.x, time), LerpAngle(startValue.y, endValue.y, time), LerpAngle(startValue.z, endValue.z, time));
 	}
 
 	private static float LerpAngle(float startValue, float endValue, float time)
@@ -29,11 +27,11 @@ public class dfTweenRotation : dfTweenComponent<Quaternion>
 		// Repeat folds the gap into 0..360, then the next step turns it into -180..180 so the
 		// short way is taken. Example: 350 to 10 gives a gap of 20, so at time 0.5 the angle is
 		// 360.
-		float num = Mathf.Repeat(endValue - startValue, 360f);
-		if (num > 180f)
+		float gap = Mathf.Repeat(endValue - startValue, 360f);
+		if (gap > 180f)
 		{
-			num -= 360f;
+			gap -= 360f;
 		}
-		return startValue + num * time;
+		return startValue + gap * time;
 	}
 }

@@ -14,6 +14,6 @@ public class dfTweenVector2 : dfTweenComponent<Vector2>
 	public override Vector2 evaluate(Vector2 startValue, Vector2 endValue, float time)
 	{
 		// Each axis is interpolated separately through the shared Lerp helper.
-		return new Vector2(dfTweenComponent<Vector2>.Lerp(startValue.x, endValue.x, time), dfTweenComponent<Vector2>.Lerp(startValue.y, endValue.y, time));
+		return new Vector2(Lerp(startValue.x, endValue.x, time), Lerp(startValue.y, endValue.y, time));
 	}
 }

@@ -14,6 +14,6 @@ public class dfTweenVector3 : dfTweenComponent<Vector3>
 	public override Vector3 evaluate(Vector3 startValue, Vector3 endValue, float time)
 	{
 		// x, y and z are interpolated independently with the shared Lerp helper.
-		return new Vector3(dfTweenComponent<Vector3>.Lerp(startValue.x, endValue.x, time), dfTweenComponent<Vector3>.Lerp(startValue.y, endValue.y, time), dfTweenComponent<Vector3>.Lerp(startValue.z, endValue.z, time));
+		return new Vector3(Lerp(startValue.x, endValue.x, time), Lerp(startValue.y, endValue.y, time), Lerp(startValue.z, endValue.z, time));
 	}
 }

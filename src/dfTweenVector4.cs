@@ -15,6 +15,6 @@ public class dfTweenVector4 : dfTweenComponent<Vector4>
 	{
 		// All four components, including w, are interpolated independently with the shared Lerp
 		// helper.
-		return new Vector4(dfTweenComponent<Vector4>.Lerp(startValue.x, endValue.x, time), dfTweenComponent<Vector4>.Lerp(startValue.y, endValue.y, time), dfTweenComponent<Vector4>.Lerp(startValue.z, endValue.z, time), dfTweenComponent<Vector4>.Lerp(startValue.w, endValue.w, time));
+		return new Vector4(Lerp(startValue.x, endValue.x, time), Lerp(startValue.y, endValue.y, time), Lerp(startValue.z, endValue.z, time), Lerp(startValue.w, endValue.w, time));
 	}
 }
