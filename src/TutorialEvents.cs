@@ -38,19 +38,17 @@ public class TutorialEvents : MonoBehaviour
         // messages[0] is hidden on every click, whatever the step.
         messages[0].IsVisible = false;
 
-        // tz1..tz4 are zones 0..3, which match ZONE_JUMP, ZONE_CROUCH, ZONE_CAM_LEFT and
-        // ZONE_CAM_RIGHT. So step 3 unlocks camera right before step 4 unlocks camera left.
-        TouchZone tz1 = ctrl.GetZone(0);
-        TouchZone tz2 = ctrl.GetZone(1);
-        TouchZone tz3 = ctrl.GetZone(2);
-        TouchZone tz4 = ctrl.GetZone(3);
+        TouchZone jumpZone = ctrl.GetZone(ZONE_JUMP);
+        TouchZone crouchZone = ctrl.GetZone(ZONE_CROUCH);
+        TouchZone camLeftZone = ctrl.GetZone(ZONE_CAM_LEFT);
+        TouchZone camRightZone = ctrl.GetZone(ZONE_CAM_RIGHT);
 
         if (count == 1)
         {
             Time.timeScale = 1.0f;
             Adam.GetComponent<MouseLook>().enabled = true;
             messages[1].IsVisible = true;
-            tz1.disableGui = false;
+            jumpZone.disableGui = false;
             messages[1].GetComponent<dfTweenFloat>().Play();
             Adam.transform.position = new Vector3(-118, 103, -22.68f);
             Adam.transform.rotation = Quaternion.Euler(new Vector3(0.0f, 262.6f, 0.0f));
@@ -63,7 +61,7 @@ public class TutorialEvents : MonoBehaviour
             Time.timeScale = 1.0f;
             Adam.GetComponent<MouseLook>().enabled = true;
             messages[2].IsVisible = true;
-            tz2.disableGui = false;
+            crouchZone.disableGui = false;
             messages[2].GetComponent<dfTweenFloat>().Play();
             Box1.SetActive(false);
             Box2.SetActive(false);
@@ -74,7 +72,7 @@ public class TutorialEvents : MonoBehaviour
         if (count == 3)
         {
             Time.timeScale = 1.0f;
-            tz4.disableGui = false;
+            camRightZone.disableGui = false;
             Adam.GetComponent<MouseLook>().enabled = true;
             messages[3].IsVisible = true;
             messages[3].GetComponent<dfTweenFloat>().Play();
@@ -83,7 +81,7 @@ public class TutorialEvents : MonoBehaviour
         if (count == 4)
         {
             Time.timeScale = 1.0f;
-            tz3.disableGui = false;
+            camLeftZone.disableGui = false;
             Adam.GetComponent<MouseLook>().enabled = true;
             messages[4].IsVisible = true;
             messages[4].GetComponent<dfTweenFloat>().Play();
