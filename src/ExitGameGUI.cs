@@ -73,9 +73,9 @@ public class ExitGameGUI : MonoBehaviour {
 	{
 		Time.timeScale = 0f;
 		
-		float Screen_width= Screen.width/native_width;
-		float Screen_height= Screen.height/native_height;
-		GUI.matrix = Matrix4x4.TRS(new Vector3(0, 0, 0), Quaternion.identity, new Vector3(Screen_width, Screen_height, 1)); //Scale GUI using screen resolution
+		float rx= Screen.width/native_width;
+		float ry= Screen.height/native_height;
+		GUI.matrix = Matrix4x4.TRS(new Vector3(0, 0, 0), Quaternion.identity, new Vector3(rx, ry, 1)); //Scale GUI using screen resolution
 		
 		GUI.Box(BackgroundR,string.Empty,Background);
 		

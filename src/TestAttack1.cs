@@ -30,9 +30,9 @@ public class TestAttack1 : MonoBehaviour {
 
 	public void OnGUI ()
 	{
-		float Screen_width= Screen.width/native_width;
-		float Screen_height=Screen.height/native_height;
-		GUI.matrix= Matrix4x4.TRS(new Vector3(0,0,0),Quaternion.identity,new Vector3(Screen_width,Screen_height,1));
+		float rx= Screen.width/native_width;
+		float ry=Screen.height/native_height;
+		GUI.matrix= Matrix4x4.TRS(new Vector3(0,0,0),Quaternion.identity,new Vector3(rx,ry,1));
 		
 		
 		if(anim.GetBool("Dead"))
