@@ -35,7 +35,7 @@ public class HealthManager : MonoBehaviour {
     public Rect MeasureR;
 
     public int totalEnemies;
-    private int temp;
+    private int progressStep;
     public float totalHealth;
     public float totalProgress;
 
@@ -105,7 +105,7 @@ public class HealthManager : MonoBehaviour {
 
         // Integer division gives a whole-number progress step per kill. For example, 260/16 = 16,
         // so 16 kills reach 256 and not the full 260. A totalEnemies of 0 throws here.
-        temp =(int)(260 / totalEnemies);
+        progressStep = 260 / totalEnemies;
 
         // enemies keeps the starting count for the completion check and the label. ProgressUpdate
         // decrements totalEnemies instead.
@@ -208,8 +208,8 @@ public class HealthManager : MonoBehaviour {
     {
         killed++;
         totalEnemies--;
-        // Progress grows by temp per kill, with no clamp against the bar's full width.
-        totalProgress += temp;
+        // Progress grows by progressStep per kill, with no clamp against the bar's full width.
+        totalProgress += progressStep;
     }
 
     public void EnemyDodge()

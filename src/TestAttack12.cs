@@ -85,8 +85,8 @@ public class TestAttack12 : MonoBehaviour {
 	{
 		// GUI is laid out for 1280x800 and scaled. At 1920x1200 both scales are 1.5, so a button
 		// at 10,10 draws at 15,15.
-		float wScale = (float)Screen.width / native_width;
-		float hScale = (float)Screen.height / native_height;
+		float wScale = Screen.width / native_width;
+		float hScale = Screen.height / native_height;
 		GUI.matrix = Matrix4x4.TRS (new Vector3 (0, 0, 0), Quaternion.identity, 
 			new Vector3 (wScale, hScale, 1));
 		
@@ -165,8 +165,8 @@ public class TestAttack12 : MonoBehaviour {
 
 				transform.position = Vector3.MoveTowards(transform.position,bacljaw.transform.position,Time.deltaTime);
 				if (point_dif.z <=0 && point_dif.x <=0){
-					anim.SetFloat("Animation",(float)rand);
-					enmy.SetFloat("Animation",(float)rand);
+					anim.SetFloat("Animation",rand);
+					enmy.SetFloat("Animation",rand);
 					anim.SetBool("Attack",false);
 					rand = 6;
 				}
@@ -178,8 +178,8 @@ public class TestAttack12 : MonoBehaviour {
 				
 				transform.position = Vector3.MoveTowards(transform.position,backgrab.transform.position,Time.deltaTime);
 				if (point_dif.z <=0 && point_dif.x <=0){
-					anim.SetFloat("Animation",(float)rand);
-					enmy.SetFloat("Animation",(float)rand);
+					anim.SetFloat("Animation",rand);
+					enmy.SetFloat("Animation",rand);
 					anim.SetBool("Attack",false);
 					rand = 6;
 				}
@@ -190,8 +190,8 @@ public class TestAttack12 : MonoBehaviour {
 				
 				transform.position = Vector3.MoveTowards(transform.position,backhold.transform.position,Time.deltaTime);
 				if (point_dif.z <=0 && point_dif.x <=0){
-					anim.SetFloat("Animation",(float)rand);
-					enmy.SetFloat("Animation",(float)rand);
+					anim.SetFloat("Animation",rand);
+					enmy.SetFloat("Animation",rand);
 					anim.SetBool("Attack",false);
 					rand = 6;
 				}
@@ -202,8 +202,8 @@ public class TestAttack12 : MonoBehaviour {
 				
 				transform.position = Vector3.MoveTowards(transform.position,backsneck.transform.position,Time.deltaTime );
 				if (point_dif.z <=0 && point_dif.x <=0){
-					anim.SetFloat("Animation",(float)rand);
-					enmy.SetFloat("Animation",(float)rand);
+					anim.SetFloat("Animation",rand);
+					enmy.SetFloat("Animation",rand);
 					anim.SetBool("Attack",false);
 					rand = 6;
 				}
@@ -214,8 +214,8 @@ public class TestAttack12 : MonoBehaviour {
 				
 				transform.position = Vector3.MoveTowards(transform.position,back_neckbreak.transform.position,Time.deltaTime );
 				if (point_dif.z <=0 && point_dif.x <=0){
-					anim.SetFloat("Animation",(float)rand);
-					enmy.SetFloat("Animation",(float)rand);
+					anim.SetFloat("Animation",rand);
+					enmy.SetFloat("Animation",rand);
 					anim.SetBool("Attack",false);
 					rand = 6;
 				}

@@ -30,8 +30,8 @@ public class levelTemp : MonoBehaviour {
 
 	void OnGUI(){
 		// Laid out for 1280x800 and scaled to the current screen.
-		float wScale = (float)Screen.width / native_width;
-		float hScale = (float)Screen.height / native_height;
+		float wScale = Screen.width / native_width;
+		float hScale = Screen.height / native_height;
 		GUI.matrix = Matrix4x4.TRS (new Vector3 (0, 0, 0), Quaternion.identity, 
 		                            new Vector3 (wScale, hScale, 1));
 		if (GUI.Button (LevelbtnR, "Level",Levelbtn)){
