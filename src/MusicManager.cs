@@ -7,8 +7,8 @@ public class MusicManager : MonoBehaviour {
 	// Use this for initialization
 	void Awake () {
 		if(PlayerPrefs.GetInt("Music")==1){
-			GameObject gg = GameObject.Find("GameMusic");
-			gg.audio.clip = sound;
+			GameObject gameMusic = GameObject.Find("GameMusic");
+			gameMusic.audio.clip = sound;
 		}
 	}
 

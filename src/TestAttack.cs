@@ -134,15 +134,15 @@ public class TestAttack : MonoBehaviour {
 	
 	void Detection(Vector3 position)	 {
 
-		Collider[] vincent = Physics.OverlapSphere(position, 1.5f);
+		Collider[] hitColliders = Physics.OverlapSphere(position, 1.5f);
 
-		for (int i = 0; i < vincent.Length;i++){
-			if (vincent[i].tag == "Vincent") {
-				vincnt = vincent[i].gameObject;
-				attackPoint = vincent[i].gameObject.transform.FindChild("AttackPoint").gameObject;
+		for (int i = 0; i < hitColliders.Length;i++){
+			if (hitColliders[i].tag == "Vincent") {
+				vincnt = hitColliders[i].gameObject;
+				attackPoint = hitColliders[i].gameObject.transform.FindChild("AttackPoint").gameObject;
 			}
-			if (vincent[i].tag == "Obstacle") {
-				obstacle = vincent[i].gameObject;	
+			if (hitColliders[i].tag == "Obstacle") {
+				obstacle = hitColliders[i].gameObject;	
 			}
 
 		}

@@ -459,14 +459,14 @@ if (count==0)
         anim.SetBool("Crouch", !anim.GetBool("Crouch"));
 
 
-			if(Application.loadedLevelName == "Tutorial" && TutorialCounter_Cover == 0)
+			if(Application.loadedLevelName == "Tutorial" && crouch_counter == 0)
 			{
 				Time.timeScale = 1;
 				messages[3].IsVisible = false;
 				GetComponent<MouseLook>().enabled = true;
 				timerbool = true;
 				timer = 5f;
-				TutorialCounter_Cover = 1;
+				crouch_counter = 1;
 			}
     }
 
@@ -742,7 +742,7 @@ if (count==0)
      public float timer;
 
      private int unfreeze = 0;
-     private int TutorialCounter_Cover = 0;
+     private int crouch_counter = 0;
      private int start = 0;
      private int holster = 0;
 

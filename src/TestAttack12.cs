@@ -42,7 +42,7 @@ public class TestAttack12 : MonoBehaviour {
 	public GUIStyle Attack;
 	
 	
-	bool chec_attck;
+	bool check_attack;
 	bool adamSighted;
 	bool inSight;
 
@@ -56,7 +56,7 @@ public class TestAttack12 : MonoBehaviour {
 	void Start () {
 		col = GetComponent<CapsuleCollider>();
 		anim = GetComponent<Animator>();
-		chec_attck=false;
+		check_attack=false;
 		adamSighted = false;
 		inSight = false;
 		timer = 10;
@@ -96,7 +96,7 @@ public class TestAttack12 : MonoBehaviour {
 
 		// distance is the offset to the guard; the button shows within 3 units of it.
 		if (distance.magnitude <3 && vincnt!= null && GUI.Button(AttackR, string.Empty,Attack)){
-			chec_attck = true;
+			check_attack = true;
 		}
 		GUI.Label (new Rect(500,10,100,100),(v/1.5f)+"");
 
@@ -130,7 +130,7 @@ public class TestAttack12 : MonoBehaviour {
 			enmy = vincnt.GetComponent<Animator>();
 		}
 		 if(distance.magnitude <=3 && vincnt!=null){			
-			if(chec_attck){
+			if(check_attack){
 				// count makes the takedown get picked once per attack; BackToIDLE(1) sets it back
 				// to 0. The integer Range gives 1 to 5.
 				if (count == 0){
@@ -264,7 +264,7 @@ public class TestAttack12 : MonoBehaviour {
 			bacljaw = null;
 			rand =0;
 			count =0;
-			chec_attck =false;
+			check_attack =false;
 		}
 		if (f==2){
 			anim.SetBool("Crouch",false);

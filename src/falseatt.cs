@@ -36,8 +36,8 @@ public class falseatt : MonoBehaviour {
 	void DEAD(){
 		deadByBullet = true;
 	}
-	public void dying(float dead){
-		if (dead == 1){
+	public void dying(float f){
+		if (f == 1){
 			agent.AI.WorkingMemory.SetItem<bool>("dying",true);
 
 		}

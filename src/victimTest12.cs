@@ -18,7 +18,7 @@ public class victimTest12 : MonoBehaviour {
 	public float AlertTimer;
 	public GameObject Shoot_point;
 	public GameObject muzzle;
-	GameObject enmy_Eye;
+	GameObject EnemyEye;
 	GameObject fireEye;
 	public AudioSource audio;
 	int rand;
@@ -51,7 +51,7 @@ public class victimTest12 : MonoBehaviour {
 		timer = 7;
 		timer1 = 2;
 		// The memory items are read once, here at start.
-		enmy_Eye = agent.AI.WorkingMemory.GetItem<GameObject>("InSight");
+		EnemyEye = agent.AI.WorkingMemory.GetItem<GameObject>("InSight");
 		fireEye= agent.AI.WorkingMemory.GetItem<GameObject>("Fire");
 	}
 
